@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 using System.Xml.Schema;
 using System.Security.Cryptography.X509Certificates;
@@ -105,7 +106,7 @@ namespace XMLSigner
                 signedXml.LoadXml((XmlElement)nodeList[0]);
 
                 X509Certificate2 SigningCert = new X509Certificate2(
-                    Encoding.UTF8.GetBytes(
+                    Convert.FromBase64String(
                     signedXml.Signature.KeyInfo.GetXml().GetElementsByTagName("X509Certificate").Item(0).InnerText
                     ));
                 SigningCert.GetSerialNumber();
@@ -140,7 +141,7 @@ namespace XMLSigner
                 signedXml.LoadXml((XmlElement)nodeList[0]);
 
                 X509Certificate2 SigningCert = new X509Certificate2(
-                    Encoding.UTF8.GetBytes(
+                    Convert.FromBase64String(
                     signedXml.Signature.KeyInfo.GetXml().GetElementsByTagName("X509Certificate").Item(0).InnerText
                     ));
                 SigningCert.GetSerialNumber();
