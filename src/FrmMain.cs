@@ -320,12 +320,12 @@ namespace XMLSigner
                 // paths must be assigned after this.
                 this.radioButtonSingleDocument.Checked = !settings.SignFolder;
                 this.radioButtonFolderWithDocuments.Checked = settings.SignFolder;
+                // SelectedIndexChanged fires only when the index actually changes. When it fires,
+                // its handler resets hash to index 1 and canonicalization to index 0, so the two
+                // values are loaded after it.
+                this.comboBoxSignatureAlgorithm.SelectedIndex = settings.SignatureAlgorithm;
                 this.comboBoxHashAlg.Text = settings.HashAlgorithm;
                 this.comboBoxCanonicalization.Text = settings.Canonicalization;
-                // SelectedIndexChanged fires only when the index actually changes. When it fires,
-                // its handler resets hash to index 1 and canonicalization to index 0, overwriting
-                // the two values just loaded above.
-                this.comboBoxSignatureAlgorithm.SelectedIndex = settings.SignatureAlgorithm;
 
                 if (this.radioButtonFolderWithDocuments.Checked == true)
                 {
