@@ -1,0 +1,90 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using SignLib.Certificates;
+using XMLSigner;
+using Xunit;
+
+namespace XMLSigner.Tests
+{
+    public class CertificateTests
+    {
+        private static void Certmgr(string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo("certmgr", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void ACertificateImportedIntoTheUserStoreSignsThroughTheConfiguration()
+        {
+            Certmgr("-add -c -p \"" + TestFiles.Password + "\" My \"" + TestFiles.PfxPath + "\"");
+            Certmgr("-importKey -c -p \"" + TestFiles.Password + "\" My \"" + TestFiles.PfxPath + "\"");
+            string folder = TestFiles.NewFolder();
+            Settings settings = new Settings(Path.Combine(folder, "configuration.xml"));
+            settings.MicrosoftStoreDigitalCertificateThumbprint = TestFiles.Certificate.Thumbprint;
+            settings.SaveConfiguration();
+
+            XmlSignature signer = Helper.BuildXMLSignatureObject(Path.Combine(folder, "configuration.xml"));
+            signer.ApplyDigitalSignatureSha256(TestFiles.Document(folder, "a.xml"), Path.Combine(folder, "signed.xml"));
+
+            Assert.True(new XadesSignature().VerifyDigitalSignature(Path.Combine(folder, "signed.xml"), TestFiles.Certificate));
+            string info = Helper.getCertificateInfo(signer.DigitalSignatureCertificate, false);
+            Assert.StartsWith("Current certificate was issued to: XML Signer Test, Valid until: " + TestFiles.Certificate.NotAfter.ToShortDateString(), info);
+            Assert.EndsWith(", Location: Microsoft Store.", info);
+        }
+
+        [Fact]
+        public void ACertificateThatNoStoreHoldsIsNotValid()
+        {
+            string path = Path.Combine(TestFiles.NewFolder(), "configuration.xml");
+            Settings settings = new Settings(path);
+            settings.CertificateStore = "Local Machine";
+            settings.MicrosoftStoreDigitalCertificateThumbprint = TestFiles.Certificate.Thumbprint;
+            settings.SaveConfiguration();
+
+            Assert.Null(Helper.GetCertificateFromStore("Current User", "0000000000000000000000000000000000000000"));
+            Assert.Equal("Digital signature certificate is not valid.", Assert.Throws<Exception>(() => Helper.BuildXMLSignatureObject(path)).Message);
+        }
+
+        [Fact]
+        public void TheCreateCertificateFormMakesASelfSignedPfxFromItsFields()
+        {
+            using (FrmCreateCert form = new FrmCreateCert())
+            {
+                TestFiles.Invoke(form, "setInitialValues");
+                TestFiles.Field<TextBox>(form, "textBoxCN").Text = "Jane Doe";
+                TestFiles.Field<TextBox>(form, "textBoxO").Text = "Acme";
+                TestFiles.Field<TextBox>(form, "textBoxC").Text = "US";
+                TestFiles.Field<ComboBox>(form, "comboBoxHashAlgorithm").SelectedIndex = 2;
+                TestFiles.Field<ComboBox>(form, "comboBoxValidity").SelectedIndex = 1;
+                typeof(FrmCreateCert).GetField("cert", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new X509CertificateGenerator(Helper.doNotsignSignedFiles));
+                TestFiles.Invoke(form, "GetCertificateTemplate");
+                X509CertificateGenerator generator = TestFiles.Field<X509CertificateGenerator>(form, "cert");
+
+                X509Certificate2 certificate = new X509Certificate2(generator.GenerateCertificate("pfx password", false), "pfx password");
+
+                Assert.True(certificate.HasPrivateKey);
+                Assert.Equal("CN=Jane Doe, O=Acme, C=US", certificate.Subject);
+                Assert.Equal(certificate.Subject, certificate.Issuer);
+                Assert.Equal("sha512RSA", certificate.SignatureAlgorithm.FriendlyName);
+                Assert.Equal(2048, certificate.PublicKey.Key.KeySize);
+                Assert.Equal(DateTime.Today.AddDays(-1).AddYears(5), certificate.NotAfter.Date);
+                X509KeyUsageExtension usage = (X509KeyUsageExtension)certificate.Extensions["2.5.29.15"];
+                Assert.Equal(X509KeyUsageFlags.DigitalSignature | X509KeyUsageFlags.DataEncipherment | X509KeyUsageFlags.KeyAgreement, usage.KeyUsages);
+                Assert.Equal(Helper.doNotsignSignedFiles.ToUpperInvariant(), certificate.SerialNumber.TrimStart('0'));
+
+                TestFiles.Field<TextBox>(form, "textBoxCN").Text = " ";
+                Exception noName = Assert.Throws<TargetInvocationException>(() => TestFiles.Invoke(form, "GetCertificateTemplate")).InnerException;
+                Assert.Equal("Issued to (CN=) field is mandatory!", noName.Message);
+            }
+        }
+    }
+}
