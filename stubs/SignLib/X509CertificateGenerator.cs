@@ -8,6 +8,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -98,7 +99,14 @@ namespace SignLib.Certificates
             SecureRandom random = new SecureRandom();
             RsaKeyPairGenerator keyGenerator = new RsaKeyPairGenerator();
             keyGenerator.Init(new KeyGenerationParameters(random, (int)KeySize));
-            AsymmetricCipherKeyPair keys = keyGenerator.GenerateKeyPair();
+            // Mono's certificate store (certmgr -importKey) loses a private key whose numbers are
+            // shorter than the key's length, so such a key is drawn again.
+            AsymmetricCipherKeyPair keys;
+            do
+            {
+                keys = keyGenerator.GenerateKeyPair();
+            }
+            while (!HasFullLengthNumbers((RsaPrivateCrtKeyParameters)keys.Private));
 
             X509Name subject = new X509Name(subjectTypes, subjectValues);
             X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
@@ -123,6 +131,19 @@ namespace SignLib.Certificates
                 store.Save(pfx, password.ToCharArray(), random);
                 return pfx.ToArray();
             }
+        }
+
+        private static bool HasFullLengthNumbers(RsaPrivateCrtKeyParameters key)
+        {
+            int length = (key.Modulus.BitLength + 7) / 8;
+            if ((key.Exponent.BitLength + 7) / 8 != length)
+                return false;
+            foreach (BigInteger number in new[] { key.P, key.Q, key.DP, key.DQ, key.QInv })
+            {
+                if ((number.BitLength + 7) / 8 != length / 2)
+                    return false;
+            }
+            return true;
         }
     }
 }
