@@ -16,16 +16,6 @@ namespace XMLSigner
         private X509Certificate2 m_DigitalSignatureCertificate;
         private Transform m_Canonicalization = new XmlDsigC14NTransform();
 
-        public XmlSignature()
-        {
-            try
-            {
-                CryptoConfig.AddAlgorithm(typeof(RSAPKCS1SHA256SignatureDescription), "http://www.w3.org/2001/04/xmldsig-more#rsa-sha256");
-                CryptoConfig.AddAlgorithm(typeof(RSAPKCS1SHA512SignatureDescription), "http://www.w3.org/2001/04/xmldsig-more#rsa-sha512");
-            }
-            catch { }
-        }
-
         /// <summary>
         /// Gets or sets the digital signature certificate.
         /// </summary>
