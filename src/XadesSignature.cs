@@ -368,6 +368,7 @@ namespace XMLSigner
         /// <param name="outputFile">Signed file</param>
         public void ApplyDigitalSignature(string inputFile, string outputFile)
         {
+            bool outputExisted = File.Exists(outputFile);
             try
             {
                 if (!File.Exists(inputFile)) { throw new FileNotFoundException(); }
@@ -380,7 +381,7 @@ namespace XMLSigner
             }
             catch
             {
-                try { File.Delete(outputFile); }
+                try { if (!outputExisted) File.Delete(outputFile); }
                 catch { }
                 throw;
             }

@@ -57,6 +57,7 @@ namespace XMLSigner
 
         private void ApplyDigitalSignature(string inputFile, string outputFile, string signatureMethod, string digestMethod)
         {
+            bool outputExisted = File.Exists(outputFile);
             try
             {
                 if (!File.Exists(inputFile)) { throw new FileNotFoundException(); }
@@ -91,7 +92,7 @@ namespace XMLSigner
             }
             catch
             {
-                try { File.Delete(outputFile); }
+                try { if (!outputExisted) File.Delete(outputFile); }
                 catch { }
                 throw;
             }

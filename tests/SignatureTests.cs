@@ -70,7 +70,7 @@ namespace XMLSigner.Tests
         }
 
         [Fact]
-        public void SigningRefusesASignedInputAMissingCertificateAndAMissingInputAndLeavesNoOutput()
+        public void SigningRefusesASignedInputAMissingCertificateAndAMissingInputAndWritesNothing()
         {
             string folder = TestFiles.NewFolder();
             string signed = Path.Combine(folder, "signed.xml");
@@ -82,12 +82,17 @@ namespace XMLSigner.Tests
             Exception xmlDsig = Assert.Throws<CryptographicException>(() => signer.ApplyDigitalSignature(signed, again));
             Assert.Equal(CustomExceptions.XMLNoMoreOneDigitalSignature, xmlDsig.Message);
             Assert.False(File.Exists(again));
+            Assert.Throws<CryptographicException>(() => signer.ApplyDigitalSignature(signed, signed));
+            Assert.True(File.Exists(signed));
 
             XadesSignature xades = new XadesSignature();
             xades.DigitalSignatureCertificate = TestFiles.Certificate;
             Exception xadesSigned = Assert.Throws<CryptographicException>(() => xades.ApplyDigitalSignature(signed, again));
             Assert.Equal(CustomExceptions.XMLNoMoreOneDigitalSignature, xadesSigned.Message);
             Assert.False(File.Exists(again));
+            string earlier = TestFiles.Document(folder, "earlier.xml");
+            Assert.Throws<CryptographicException>(() => xades.ApplyDigitalSignature(signed, earlier));
+            Assert.True(File.Exists(earlier));
 
             Exception noCertificate = Assert.Throws<NullReferenceException>(() => new XmlSignature().ApplyDigitalSignatureSha512(TestFiles.Document(folder, "b.xml"), again));
             Assert.Equal(CustomExceptions.DigitalCertificateIsNotSet, noCertificate.Message);
