@@ -50,15 +50,15 @@ namespace XMLSigner
         }
 
         /// <summary>
-        /// After the creation dialog closes, the list is reloaded from the current-user store and
-        /// then the saved choice is applied on top of it.
+        /// After the creation dialog closes, the list is reloaded from the store the combo shows
+        /// and then the saved choice is applied on top of it.
         /// </summary>
         private void buttonCreateCertificate_Click(object sender, EventArgs e)
         {
             try
             {
                 new FrmCreateCert().ShowDialog();
-                this.showCertificatesFromStore(Txt.DigitalCertificates.defaultCertificateStoreCurrentUser);
+                this.showCertificatesFromStore(this.comboBoxCertificateStore.Text);
                 this.loadConfiguration();
             }
             catch (Exception ex)
@@ -704,7 +704,7 @@ namespace XMLSigner
                     }
                     if (!this.signingCerts[this.comboBoxCertificates.SelectedIndex - 1].HasPrivateKey)
                     {
-                        MessageBox.Show("The private key of the selected certificate cannot be found.\r\nThe certificate cannot be used for digital signature operations.\r\n\r\nSelect another digital certificate.", Txt.MsgBox.error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        throw new Exception("The private key of the selected certificate cannot be found.\r\nThe certificate cannot be used for digital signature operations.\r\n\r\nSelect another digital certificate.");
                     }
                 }
                 if (this.radioButtonPFXCertificate.Checked)

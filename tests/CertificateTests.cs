@@ -42,6 +42,34 @@ namespace XMLSigner.Tests
         }
 
         [Fact]
+        public void TheCertificateDialogKeepsAStoreCertificateWithoutAPrivateKeyOutOfTheConfiguration()
+        {
+            X509CertificateGenerator generator = new X509CertificateGenerator(Helper.doNotsignSignedFiles);
+            generator.AddToSubject(SubjectType.CN, "No Private Key");
+            X509Certificate2 keyless = new X509Certificate2(new X509Certificate2(generator.GenerateCertificate("pfx password", false), "pfx password").RawData);
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(keyless);
+            store.Close();
+            new Settings(Txt.defaultConfigurationFile).SaveConfiguration();
+
+            using (FrmCertificates form = new FrmCertificates())
+            using (Timer closer = TestFiles.CloseDialogs())
+            {
+                TestFiles.Invoke(form, "FrmCertificates_Load", form, EventArgs.Empty);
+                X509Certificate2Collection listed = TestFiles.Field<X509Certificate2Collection>(form, "signingCerts");
+                int index = 0;
+                while (listed[index].Thumbprint != keyless.Thumbprint) index++;
+                TestFiles.Field<ComboBox>(form, "comboBoxCertificates").SelectedIndex = index + 1;
+                TestFiles.Invoke(form, "buttonOK_Click", form, EventArgs.Empty);
+            }
+
+            Settings saved = new Settings(Txt.defaultConfigurationFile);
+            saved.ReadConfiguration();
+            Assert.Equal(string.Empty, saved.MicrosoftStoreDigitalCertificateThumbprint);
+        }
+
+        [Fact]
         public void ACertificateThatNoStoreHoldsIsNotValid()
         {
             string path = Path.Combine(TestFiles.NewFolder(), "configuration.xml");

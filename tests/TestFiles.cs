@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
 using SignLib.Certificates;
 using XMLSigner;
 using Xunit;
@@ -65,6 +67,24 @@ namespace XMLSigner.Tests
         internal static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>
+        /// Closes every modal dialog, message boxes included, a moment after it opens, until disposed.
+        /// </summary>
+        internal static Timer CloseDialogs()
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in new ArrayList(Application.OpenForms))
+                {
+                    if (form.Modal) form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         internal static void Invoke(object form, string method, params object[] arguments)
