@@ -100,12 +100,14 @@ namespace XMLSigner
         {
             try
             {
-                FormPFXPassword frm = new FormPFXPassword();
-                DialogResult response = frm.ShowDialog();
-                if (response == DialogResult.OK)
-                    return frm.PFXPassword;
-                else
-                    return null;
+                using (FormPFXPassword frm = new FormPFXPassword())
+                {
+                    DialogResult response = frm.ShowDialog();
+                    if (response == DialogResult.OK)
+                        return frm.PFXPassword;
+                    else
+                        return null;
+                }
             }
             catch
             {

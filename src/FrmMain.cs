@@ -907,13 +907,14 @@ namespace XMLSigner
         {
             try
             {
-                // If saving throws, the empty catch swallows it and Exit is not reached, so the
-                // form stays open.
+                // If saving throws, Exit is not reached, so the form stays open with the error
+                // shown.
                 this.saveConfiguration();
                 Application.Exit();
             }
-            catch
+            catch (Exception me)
             {
+                MessageBox.Show(me.Message, Txt.MsgBox.error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
