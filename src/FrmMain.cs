@@ -37,7 +37,7 @@ namespace XMLSigner
         private TextBox textBoxSourcePath;
         private Label labelDigitalCertificateInfo;
         private Button buttonSelectDigitalCertificate;
-        private GroupBox groupBox2;
+        private GroupBox groupBoxDigitalCertificate;
         private Button buttonApplyDigitalSignature;
         private Button buttonExit;
         private MenuStrip menuStrip;
@@ -69,7 +69,7 @@ namespace XMLSigner
         private Label labelCanonic;
         private Label labelCSample;
         private ComboBox comboBoxSignatureAlgorithm;
-        private Label label3;        
+        private Label labelSignatureFormat;
 
         #endregion Controls
 
@@ -89,7 +89,7 @@ namespace XMLSigner
                 {
                     // GetFullPath is called only for its exception on a malformed path. The result
                     // is discarded.
-                    string dummy = Path.GetFullPath(this.textBoxSourcePath.Text);
+                    Path.GetFullPath(this.textBoxSourcePath.Text);
                 }
                 catch (Exception me)
                 {
@@ -105,7 +105,7 @@ namespace XMLSigner
 
                 try
                 {
-                    string dummy = Path.GetFullPath(this.textBoxDestinationPath.Text);
+                    Path.GetFullPath(this.textBoxDestinationPath.Text);
                 }
                 catch (Exception me)
                 {
@@ -140,7 +140,7 @@ namespace XMLSigner
 
                 try
                 {
-                    string dummy = Path.GetFullPath(this.textBoxSourcePath.Text);
+                    Path.GetFullPath(this.textBoxSourcePath.Text);
                 }
                 catch (Exception me)
                 {
@@ -156,7 +156,7 @@ namespace XMLSigner
 
                 try
                 {
-                    string dummy = Path.GetFullPath(this.textBoxDestinationPath.Text);
+                    Path.GetFullPath(this.textBoxDestinationPath.Text);
                 }
                 catch (Exception me)
                 {
@@ -373,7 +373,7 @@ namespace XMLSigner
             }
         }
 
-        private void selectSinglePDFDocument()
+        private void selectSingleDocument()
         {
             try
             {
@@ -409,7 +409,6 @@ namespace XMLSigner
                 {
                     savefile.InitialDirectory = Path.GetDirectoryName(this.textBoxSourcePath.Text);
                     savefile.FileName = Path.GetFileNameWithoutExtension(this.textBoxSourcePath.Text) + "[signed]";
-                    string ext_dummy = Path.GetExtension(this.textBoxSourcePath.Text);
                 }
                 catch
                 {
@@ -473,7 +472,7 @@ namespace XMLSigner
             }
         }
 
-        private void saveFolderWithPDFSignedDocuments()
+        private void saveFolderWithSignedDocuments()
         {
             try
             {
@@ -659,23 +658,23 @@ namespace XMLSigner
 
             try
             {   
-                XmlSignature ds_sign = Helper.BuildXMLSignatureObject();
+                XmlSignature xmlSignature = Helper.BuildXMLSignatureObject();
 
                 #region Canonicalization selection
 
                 // These strings must match the canonicalization Items in InitializeComponent
-                // exactly. If none matches, ds_sign keeps the canonicalization it was built with.
+                // exactly. If none matches, xmlSignature keeps the canonicalization it was built with.
                 if (comboBoxCanonicalization.Text == "Default")
-                    ds_sign.Canonicalization = new XmlDsigC14NTransform();
+                    xmlSignature.Canonicalization = new XmlDsigC14NTransform();
 
                 if (comboBoxCanonicalization.Text == "Default with Comments")
-                    ds_sign.Canonicalization = new XmlDsigC14NWithCommentsTransform();
+                    xmlSignature.Canonicalization = new XmlDsigC14NWithCommentsTransform();
 
                 if (comboBoxCanonicalization.Text == "Exclusive")
-                    ds_sign.Canonicalization = new XmlDsigExcC14NTransform();
+                    xmlSignature.Canonicalization = new XmlDsigExcC14NTransform();
 
                 if (comboBoxCanonicalization.Text == "Exclusive with Comments")
-                    ds_sign.Canonicalization = new XmlDsigExcC14NWithCommentsTransform();
+                    xmlSignature.Canonicalization = new XmlDsigExcC14NWithCommentsTransform();
 
                 #endregion Canonicalization selection
 
@@ -691,25 +690,25 @@ namespace XMLSigner
                     {
                         if (this.comboBoxHashAlg.Text == "SHA1")
                         {
-                            ds_sign.ApplyDigitalSignature(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
+                            xmlSignature.ApplyDigitalSignature(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
                         }
                         if (this.comboBoxHashAlg.Text == "SHA256")
                         {
-                            ds_sign.ApplyDigitalSignatureSha256(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
+                            xmlSignature.ApplyDigitalSignatureSha256(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
                         }
                         if (this.comboBoxHashAlg.Text == "SHA512")
                         {
-                            ds_sign.ApplyDigitalSignatureSha512(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
+                            xmlSignature.ApplyDigitalSignatureSha512(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
                         }
                     }
                     if (this.comboBoxSignatureAlgorithm.SelectedIndex == 0)
                     {
-                        // A new XadesSignature receives only the certificate from ds_sign. The
+                        // A new XadesSignature receives only the certificate from xmlSignature. The
                         // canonicalization set above is not carried over.
-                        XadesSignature ds_sign_xades = new XadesSignature();
+                        XadesSignature xadesSignature = new XadesSignature();
 
-                        ds_sign_xades.DigitalSignatureCertificate = ds_sign.DigitalSignatureCertificate;
-                        ds_sign_xades.ApplyDigitalSignature(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
+                        xadesSignature.DigitalSignatureCertificate = xmlSignature.DigitalSignatureCertificate;
+                        xadesSignature.ApplyDigitalSignature(this.textBoxSourcePath.Text, this.textBoxDestinationPath.Text);
                     }
 
                     this.toolStripStatusLabel.Text = "Operation finished.";
@@ -767,26 +766,26 @@ namespace XMLSigner
                                     // Each output keeps the source file name and is placed in the
                                     // destination folder. The two folders were checked to differ,
                                     // so a source file is never the target.
-                                    ds_sign.ApplyDigitalSignature(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
+                                    xmlSignature.ApplyDigitalSignature(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
                                         this.textBoxDestinationPath.Text + @"\" + documentFile.Name);
                                 }
                                 if (this.comboBoxHashAlg.Text == "SHA256")
                                 {
-                                    ds_sign.ApplyDigitalSignatureSha256(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
+                                    xmlSignature.ApplyDigitalSignatureSha256(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
                                         this.textBoxDestinationPath.Text + @"\" + documentFile.Name);
                                 }
                                 if (this.comboBoxHashAlg.Text == "SHA512")
                                 {
-                                    ds_sign.ApplyDigitalSignatureSha512(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
+                                    xmlSignature.ApplyDigitalSignatureSha512(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
                                         this.textBoxDestinationPath.Text + @"\" + documentFile.Name);
                                 }
                             }
                             if (this.comboBoxSignatureAlgorithm.SelectedIndex == 0)
                             {
-                                XadesSignature ds_sign_xades = new XadesSignature();
+                                XadesSignature xadesSignature = new XadesSignature();
 
-                                ds_sign_xades.DigitalSignatureCertificate = ds_sign.DigitalSignatureCertificate;
-                                ds_sign_xades.ApplyDigitalSignature(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
+                                xadesSignature.DigitalSignatureCertificate = xmlSignature.DigitalSignatureCertificate;
+                                xadesSignature.ApplyDigitalSignature(this.textBoxSourcePath.Text + @"\" + documentFile.Name,
                                         this.textBoxDestinationPath.Text + @"\" + documentFile.Name);
                             }
                         }
@@ -832,7 +831,7 @@ namespace XMLSigner
             this.InitializeComponent();
         }
 
-        private void MainForm_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             try
             {
@@ -983,7 +982,7 @@ namespace XMLSigner
             try
             {
                 if (this.radioButtonSingleDocument.Checked == true)
-                    this.selectSinglePDFDocument();
+                    this.selectSingleDocument();
                 else
                     this.selectFolderWithDocuments();
             }
@@ -1001,7 +1000,7 @@ namespace XMLSigner
                 if (this.radioButtonSingleDocument.Checked == true)
                     this.saveSingleDocument();
                 else
-                    this.saveFolderWithPDFSignedDocuments();
+                    this.saveFolderWithSignedDocuments();
             }
             catch (Exception me)
             {
@@ -1029,7 +1028,7 @@ namespace XMLSigner
             }
         }
 
-        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1055,7 +1054,7 @@ namespace XMLSigner
             }
         }
 
-        private void saveToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1091,31 +1090,31 @@ namespace XMLSigner
             {
                 // Only the first dropped item is used. A file is taken as a single document and a
                 // folder switches to folder mode.
-                Array a = (Array)e.Data.GetData(DataFormats.FileDrop);
+                Array droppedItems = (Array)e.Data.GetData(DataFormats.FileDrop);
 
-                if (a == null) 
+                if (droppedItems == null) 
                     return;
                 
-                string s = a.GetValue(0).ToString();
+                string droppedPath = droppedItems.GetValue(0).ToString();
 
-                if (File.Exists(s) == true)
+                if (File.Exists(droppedPath) == true)
                 {
                     // Checking the radio triggers the CheckedChanged handler that clears both text
                     // boxes, so the source and destination are filled in only after it.
                     this.radioButtonSingleDocument.Checked = true;
 
-                    this.textBoxSourcePath.Text = s;
+                    this.textBoxSourcePath.Text = droppedPath;
                     this.textBoxDestinationPath.Text = Path.Combine(Path.GetDirectoryName(this.textBoxSourcePath.Text), Path.GetFileNameWithoutExtension(this.textBoxSourcePath.Text) + "[signed]" + Path.GetExtension(this.textBoxSourcePath.Text));
                     this.toolStripStatusLabel.Text = "Selected document: " + Path.GetFileName(this.textBoxSourcePath.Text);
                 }
 
-                if (Directory.Exists(s) == true)
+                if (Directory.Exists(droppedPath) == true)
                 {
                     // Checking this radio unchecks the single-document radio, and that fires its
                     // CheckedChanged and clears the boxes. This is why the source is assigned
                     // afterwards.
                     this.radioButtonFolderWithDocuments.Checked = true;
-                    this.textBoxSourcePath.Text = s;
+                    this.textBoxSourcePath.Text = droppedPath;
 
                     int numberOfFilesInSourceFolder = this.getNumberOfDocumentsInFolder(this.textBoxSourcePath.Text);
                     this.toolStripStatusLabel.Text = "Number of documents: " + numberOfFilesInSourceFolder;
@@ -1136,10 +1135,10 @@ namespace XMLSigner
             {
                 if (e.Data.GetDataPresent(DataFormats.FileDrop) == true)
                 {
-                    Array a = (Array)e.Data.GetData(DataFormats.FileDrop);
+                    Array droppedItems = (Array)e.Data.GetData(DataFormats.FileDrop);
                     // The path is lowercased only for these existence and extension tests. Windows
                     // paths are case-insensitive, so File.Exists still finds the file.
-                    string filename = a.GetValue(0).ToString().ToLower();
+                    string filename = droppedItems.GetValue(0).ToString().ToLower();
 
                     // Files are accepted only with an .xml extension, while folders are accepted
                     // whatever they contain.
@@ -1222,7 +1221,7 @@ namespace XMLSigner
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMain));
             this.groupBoxPath = new System.Windows.Forms.GroupBox();
             this.comboBoxSignatureAlgorithm = new System.Windows.Forms.ComboBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.labelSignatureFormat = new System.Windows.Forms.Label();
             this.labelCSample = new System.Windows.Forms.Label();
             this.comboBoxCanonicalization = new System.Windows.Forms.ComboBox();
             this.labelCanonic = new System.Windows.Forms.Label();
@@ -1239,7 +1238,7 @@ namespace XMLSigner
             this.textBoxSourcePath = new System.Windows.Forms.TextBox();
             this.labelDigitalCertificateInfo = new System.Windows.Forms.Label();
             this.buttonSelectDigitalCertificate = new System.Windows.Forms.Button();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.groupBoxDigitalCertificate = new System.Windows.Forms.GroupBox();
             this.buttonApplyDigitalSignature = new System.Windows.Forms.Button();
             this.buttonExit = new System.Windows.Forms.Button();
             this.menuStrip = new System.Windows.Forms.MenuStrip();
@@ -1266,7 +1265,7 @@ namespace XMLSigner
             this.linkLabelBuy = new System.Windows.Forms.LinkLabel();
             this.buttonRegister = new System.Windows.Forms.Button();
             this.groupBoxPath.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.groupBoxDigitalCertificate.SuspendLayout();
             this.menuStrip.SuspendLayout();
             this.statusStrip.SuspendLayout();
             this.SuspendLayout();
@@ -1274,7 +1273,7 @@ namespace XMLSigner
             // groupBoxPath
             // 
             this.groupBoxPath.Controls.Add(this.comboBoxSignatureAlgorithm);
-            this.groupBoxPath.Controls.Add(this.label3);
+            this.groupBoxPath.Controls.Add(this.labelSignatureFormat);
             this.groupBoxPath.Controls.Add(this.labelCSample);
             this.groupBoxPath.Controls.Add(this.comboBoxCanonicalization);
             this.groupBoxPath.Controls.Add(this.labelCanonic);
@@ -1311,15 +1310,15 @@ namespace XMLSigner
             this.comboBoxSignatureAlgorithm.TabIndex = 17;
             this.comboBoxSignatureAlgorithm.SelectedIndexChanged += new System.EventHandler(this.comboBoxSignatureAlgorithm_SelectedIndexChanged);
             // 
-            // label3
+            // labelSignatureFormat
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(20, 200);
-            this.label3.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(121, 17);
-            this.label3.TabIndex = 16;
-            this.label3.Text = "Signature Format:";
+            this.labelSignatureFormat.AutoSize = true;
+            this.labelSignatureFormat.Location = new System.Drawing.Point(20, 200);
+            this.labelSignatureFormat.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelSignatureFormat.Name = "labelSignatureFormat";
+            this.labelSignatureFormat.Size = new System.Drawing.Size(121, 17);
+            this.labelSignatureFormat.TabIndex = 16;
+            this.labelSignatureFormat.Text = "Signature Format:";
             // 
             // labelCSample
             // 
@@ -1498,17 +1497,17 @@ namespace XMLSigner
             this.buttonSelectDigitalCertificate.UseVisualStyleBackColor = true;
             this.buttonSelectDigitalCertificate.Click += new System.EventHandler(this.buttonSelectDigitalCertificate_Click);
             // 
-            // groupBox2
+            // groupBoxDigitalCertificate
             // 
-            this.groupBox2.Controls.Add(this.buttonSelectDigitalCertificate);
-            this.groupBox2.Controls.Add(this.labelDigitalCertificateInfo);
-            this.groupBox2.Location = new System.Drawing.Point(16, 369);
-            this.groupBox2.Margin = new System.Windows.Forms.Padding(4);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Padding = new System.Windows.Forms.Padding(4);
-            this.groupBox2.Size = new System.Drawing.Size(515, 146);
-            this.groupBox2.TabIndex = 2;
-            this.groupBox2.TabStop = false;
+            this.groupBoxDigitalCertificate.Controls.Add(this.buttonSelectDigitalCertificate);
+            this.groupBoxDigitalCertificate.Controls.Add(this.labelDigitalCertificateInfo);
+            this.groupBoxDigitalCertificate.Location = new System.Drawing.Point(16, 369);
+            this.groupBoxDigitalCertificate.Margin = new System.Windows.Forms.Padding(4);
+            this.groupBoxDigitalCertificate.Name = "groupBoxDigitalCertificate";
+            this.groupBoxDigitalCertificate.Padding = new System.Windows.Forms.Padding(4);
+            this.groupBoxDigitalCertificate.Size = new System.Drawing.Size(515, 146);
+            this.groupBoxDigitalCertificate.TabIndex = 2;
+            this.groupBoxDigitalCertificate.TabStop = false;
             // 
             // buttonApplyDigitalSignature
             // 
@@ -1591,7 +1590,7 @@ namespace XMLSigner
             this.saveToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
             this.saveToolStripMenuItem.Size = new System.Drawing.Size(260, 26);
             this.saveToolStripMenuItem.Text = "Save Configuration";
-            this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click_1);
+            this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
             // 
             // saveAsToolStripMenuItem
             // 
@@ -1599,7 +1598,7 @@ namespace XMLSigner
             this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
             this.saveAsToolStripMenuItem.Size = new System.Drawing.Size(260, 26);
             this.saveAsToolStripMenuItem.Text = "&Save Configuration As...";
-            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
+            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
             // 
             // loadConfigurationToolStripMenuItem
             // 
@@ -1745,7 +1744,7 @@ namespace XMLSigner
             this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.buttonExit);
             this.Controls.Add(this.buttonApplyDigitalSignature);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.groupBoxDigitalCertificate);
             this.Controls.Add(this.groupBoxPath);
             this.Controls.Add(this.menuStrip);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -1755,13 +1754,13 @@ namespace XMLSigner
             this.Name = "FrmMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "XML Signer";
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Load += new System.EventHandler(this.FrmMain_Load);
             this.Shown += new System.EventHandler(this.FrmMain_Shown);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.FrmMain_DragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.FrmMain_DragEnter);
             this.groupBoxPath.ResumeLayout(false);
             this.groupBoxPath.PerformLayout();
-            this.groupBox2.ResumeLayout(false);
+            this.groupBoxDigitalCertificate.ResumeLayout(false);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
             this.statusStrip.ResumeLayout(false);
