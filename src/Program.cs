@@ -68,9 +68,9 @@ namespace XMLSigner
                     if (File.Exists(args[0]))
                     {
                         try { Path.GetFullPath(args[1]); }
-                        catch (Exception ex2)
+                        catch (Exception ex)
                         {
-                            Console.WriteLine("Output file path is invalid: " + ex2.Message);
+                            Console.WriteLine("Output file path is invalid: " + ex.Message);
                             ConsoleNewLine();
                             return;
                         }
@@ -122,9 +122,9 @@ namespace XMLSigner
                             if (settings.HashAlgorithm == "SHA512")
                                 xmlSignatureObj.ApplyDigitalSignatureSha512(args[0], args[1]);
                         }
-                        catch (Exception ex3)
+                        catch (Exception ex)
                         {
-                            Console.WriteLine("An error has occured : " + ex3.Message);
+                            Console.WriteLine("An error has occured : " + ex.Message);
                             ConsoleNewLine();
                             return;
                         }
@@ -134,16 +134,16 @@ namespace XMLSigner
 
                     if (Directory.Exists(args[0]))
                     {
-                        var ext = "*.xml";
-                        var xExts = ext.Split(';');
-                        var xFileList = new ArrayList();
-                        var xInf = new DirectoryInfo(args[0]);
-                        foreach (var xExt in xExts)
+                        var extension = "*.xml";
+                        var listOfExtensions = extension.Split(';');
+                        var fileList = new ArrayList();
+                        var diTop = new DirectoryInfo(args[0]);
+                        foreach (var ext in listOfExtensions)
                         {
-                            xFileList.AddRange(xInf.GetFiles(xExt));
+                            fileList.AddRange(diTop.GetFiles(ext));
                         }
-                        FileInfo[] XFiles = (FileInfo[])xFileList.ToArray(typeof(FileInfo));
-                        foreach (FileInfo file in XFiles)
+                        FileInfo[] fileInfos = (FileInfo[])fileList.ToArray(typeof(FileInfo));
+                        foreach (FileInfo file in fileInfos)
                         {
 
                             try
@@ -157,9 +157,9 @@ namespace XMLSigner
                                 if (settings.HashAlgorithm == "SHA512")
                                     xmlSignatureObj.ApplyDigitalSignatureSha512(args[0] + "\\" + file.Name, args[1] + "\\" + file.Name);
                             }
-                            catch (Exception ex3)
+                            catch (Exception ex)
                             {
-                                Console.WriteLine("An error has occured : " + ex3.Message + " File name: " + file.Name);
+                                Console.WriteLine("An error has occured : " + ex.Message + " File name: " + file.Name);
                                 ConsoleNewLine();
                                 return;
                             }
@@ -170,9 +170,9 @@ namespace XMLSigner
 
                     ConsoleNewLine();
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Console.WriteLine("An error has occured : " + ex1.Message);
+                    Console.WriteLine("An error has occured : " + ex.Message);
                     ConsoleNewLine();
                 }
             }
