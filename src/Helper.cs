@@ -19,8 +19,7 @@ namespace XMLSigner
 
             try
             {
-                RSACryptoServiceProvider csp = new RSACryptoServiceProvider();
-                csp = cert.PrivateKey as RSACryptoServiceProvider;
+                RSACryptoServiceProvider csp = cert.PrivateKey as RSACryptoServiceProvider;
 
                 cspname = csp.CspKeyContainerInfo.ProviderName;
             }
@@ -78,7 +77,7 @@ namespace XMLSigner
         {
 
             X509Store microsoftStore = new X509Store();
-            X509Certificate2Collection certCollection = new X509Certificate2Collection();
+            X509Certificate2Collection certCollection;
             try
             {
                 if (store != "Current User")

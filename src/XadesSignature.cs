@@ -48,8 +48,6 @@ namespace XMLSigner
                 xDoc.PreserveWhitespace = true;
                 xDoc.Load(inputFile);
 
-                SignedXml signedXml = new SignedXml(xDoc);
-
                 XmlNodeList nodeList = xDoc.GetElementsByTagName("Signature");
 
                 return nodeList.Count;
@@ -69,8 +67,6 @@ namespace XMLSigner
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.PreserveWhitespace = true;
                 xDoc.Load(inputFile);
-
-                SignedXml signedXml = new SignedXml(xDoc);
 
                 XmlNodeList nodeList = xDoc.GetElementsByTagName("Signature");
 
@@ -105,13 +101,13 @@ namespace XMLSigner
 
                 signedXml.LoadXml((XmlElement)nodeList[0]);
 
-                X509Certificate2 SigningCert = new X509Certificate2(
+                X509Certificate2 signingCert = new X509Certificate2(
                     Convert.FromBase64String(
                     signedXml.Signature.KeyInfo.GetXml().GetElementsByTagName("X509Certificate").Item(0).InnerText
                     ));
-                SigningCert.GetSerialNumber();
+                signingCert.GetSerialNumber();
 
-                return SigningCert;
+                return signingCert;
             }
             catch { throw; }
         }
@@ -140,13 +136,13 @@ namespace XMLSigner
 
                 signedXml.LoadXml((XmlElement)nodeList[0]);
 
-                X509Certificate2 SigningCert = new X509Certificate2(
+                X509Certificate2 signingCert = new X509Certificate2(
                     Convert.FromBase64String(
                     signedXml.Signature.KeyInfo.GetXml().GetElementsByTagName("X509Certificate").Item(0).InnerText
                     ));
-                SigningCert.GetSerialNumber();
+                signingCert.GetSerialNumber();
 
-                return SigningCert;
+                return signingCert;
             }
             catch { throw; }
         }
@@ -177,10 +173,9 @@ namespace XMLSigner
 
                 signedXml.LoadXml((XmlElement)nodeList[0]);
 
-                var hashAlg = signedXml.SignedInfo.SignatureMethod.Replace("http://www.w3.org/2000/09/xmldsig#", string.Empty)
+                return signedXml.SignedInfo.SignatureMethod.Replace("http://www.w3.org/2000/09/xmldsig#", string.Empty)
                                         .Replace("http://www.w3.org/2001/04/xmldsig-more#", string.Empty)
                                         .ToUpper();
-                return hashAlg;
             }
             catch { throw; }
         }
@@ -210,10 +205,9 @@ namespace XMLSigner
 
                 signedXml.LoadXml((XmlElement)nodeList[0]);
 
-                var hashAlg = signedXml.SignedInfo.SignatureMethod.Replace("http://www.w3.org/2000/09/xmldsig#", string.Empty)
+                return signedXml.SignedInfo.SignatureMethod.Replace("http://www.w3.org/2000/09/xmldsig#", string.Empty)
                                         .Replace("http://www.w3.org/2001/04/xmldsig-more#", string.Empty)
                                         .ToUpper();
-                return hashAlg;
             }
             catch { throw; }
         }
@@ -373,7 +367,7 @@ namespace XMLSigner
             {
                 if (!File.Exists(inputFile)) { throw new FileNotFoundException(); }
 
-                if (DigitalSignatureCertificate == null) { throw new System.NullReferenceException(CustomExceptions.DigitalCertificateIsNotSet); }
+                if (DigitalSignatureCertificate == null) { throw new NullReferenceException(CustomExceptions.DigitalCertificateIsNotSet); }
 
                 if (GetNumberOfSignatures(inputFile) >= 1) { throw new CryptographicException(CustomExceptions.XMLNoMoreOneDigitalSignature); }
 

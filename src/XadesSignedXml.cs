@@ -109,17 +109,17 @@ namespace XMLSigner
 
         private static string GenerateRandomSignatureId(int length)
         {
-            string constant = "123456789";
-            string text;
+            string digits = "123456789";
+            string id;
             try
             {
-                text = string.Empty;
+                id = string.Empty;
                 Random random = new Random((int)DateTime.Now.Ticks);
-                for (int i = 0; i < Convert.ToInt32(length); i++)
+                for (int i = 0; i < length; i++)
                 {
-                    text += constant[random.Next(0, constant.Length)];
+                    id += digits[random.Next(0, digits.Length)];
                 }
-                return text;
+                return id;
             }
             catch
             {
@@ -145,20 +145,18 @@ namespace XMLSigner
             xadesSignedXml.Signature.Id = "Signature-" + GenerateRandomSignatureId(10);
 
             try
-            { 
-            RSACryptoServiceProvider key = null;
-	     	string pemKey = signingCertificate.PrivateKey.ToXmlString(true);
-                key = new RSACryptoServiceProvider(new CspParameters(24));
+            {
+                string xmlKey = signingCertificate.PrivateKey.ToXmlString(true);
+                RSACryptoServiceProvider key = new RSACryptoServiceProvider(new CspParameters(24));
                 key.PersistKeyInCsp = false;
-                key.FromXmlString(pemKey);
+                key.FromXmlString(xmlKey);
                 xadesSignedXml.SigningKey = key;
-	
-	    }
+            }
             catch
             {
                 xadesSignedXml.SigningKey = signingCertificate.GetRSAPrivateKey();
             }
-			
+
             // Set the algorithms
             xadesSignedXml.SignedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA256Url;
 
@@ -169,16 +167,13 @@ namespace XMLSigner
             reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
             reference.DigestMethod = SignedXml.XmlDsigSHA256Url;
 
-            
-	    // Add the reference to the SignedXml object.
-	    xadesSignedXml.AddReference(reference);
+            // Add the reference to the SignedXml object.
+            xadesSignedXml.AddReference(reference);
 
-	    // Include the public key of the certificate in the assertion.
-	    KeyInfo KeyInfo = new KeyInfo();
-	    KeyInfo.AddClause(new KeyInfoX509Data((X509Certificate)signingCertificate));
-	    xadesSignedXml.KeyInfo=KeyInfo;
- 
-
+            // Include the public key of the certificate in the assertion.
+            KeyInfo keyInfo = new KeyInfo();
+            keyInfo.AddClause(new KeyInfoX509Data(signingCertificate));
+            xadesSignedXml.KeyInfo = keyInfo;
 
             // Add the XAdES properties and their reference to the signature
             AddXAdESProperties(xmlDocument, xadesSignedXml, signingCertificate);
@@ -277,9 +272,9 @@ namespace XMLSigner
         private static byte[] GetCertHashSha256(X509Certificate2 cert)
         {
             //Calcula el hash SHA256
-            using (SHA256 SHA256 = System.Security.Cryptography.SHA256.Create())
+            using (SHA256 sha256 = SHA256.Create())
             {
-                return SHA256.ComputeHash(cert.RawData);
+                return sha256.ComputeHash(cert.RawData);
             }
         }
     }
