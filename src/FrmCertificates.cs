@@ -22,22 +22,22 @@ namespace XMLSigner
         private RadioButton radioButtonPFXCertificate;
         private RadioButton radioButtonWindowsCertificateStore;
         private GroupBox groupBoxPFXCertificate;
-        private Label PFXFilePassword;
+        private Label labelPFXFilePassword;
         private Button buttonSelectPFXCertificate;
         private TextBox textBoxPFXPassword;
         private TextBox textBoxPFXFile;
         private GroupBox groupBoxWindowsCertificateStore;
         private CheckBox checkBoxShowExpiredCertificates;
         private ComboBox comboBoxCertificates;
-        private Button buttonShowSigninigCertificateStore;
+        private Button buttonShowSigningCertificateStore;
         private Button buttonCancel;
         private Button buttonOK;
         private Button buttonCreateCertificate;
         private ComboBox comboBoxCertificateStore;
-        private Label label1;
-        private GroupBox groupBox1;
+        private Label labelCertificateStore;
+        private GroupBox groupBoxCertificateInformation;
         private Label labelCertificateInformation;
-        private Button buttonShowSigninigCertificatePFX;
+        private Button buttonShowSigningCertificatePFX;
         /// <summary>
         /// Always holds the list last loaded from a store. Combo item i maps to signingCerts[i - 1]
         /// because item 0 is the "&lt;No certificate selected&gt;" placeholder.
@@ -108,7 +108,7 @@ namespace XMLSigner
         /// Both Show buttons share this handler, and the checked radio button decides which source
         /// is shown. In the store branch, the placeholder shows nothing.
         /// </summary>
-        private void buttonShowSigninigCertificate_Click(object sender, EventArgs e)
+        private void buttonShowSigningCertificate_Click(object sender, EventArgs e)
         {
             try
             {
@@ -235,16 +235,16 @@ namespace XMLSigner
         /// </summary>
         private string getCSPName(X509Certificate2 cert)
         {
-            string str = string.Empty;
+            string cspName = string.Empty;
             try
             {
                 RSACryptoServiceProvider privateKey = (RSACryptoServiceProvider)cert.PrivateKey;
-                str = privateKey.CspKeyContainerInfo.ProviderName;
+                cspName = privateKey.CspKeyContainerInfo.ProviderName;
             }
             catch
             {
             }
-            return str;
+            return cspName;
         }
 
         /// <summary>
@@ -270,14 +270,13 @@ namespace XMLSigner
             }
         }
 
-        private X509Certificate2Collection GetCertificatesFromStore(StoreLocation store)
+        private X509Certificate2Collection GetCertificatesFromStore(StoreLocation location)
         {
             X509Store x509Store = new X509Store();
             X509Certificate2Collection certificates = new X509Certificate2Collection();
-            X509Certificate2Collection result;
             try
             {
-                x509Store = new X509Store(StoreName.My, store);
+                x509Store = new X509Store(StoreName.My, location);
                 // OpenExistingOnly makes Open throw if the store does not exist. The store is
                 // still closed in finally.
                 x509Store.Open(OpenFlags.OpenExistingOnly);
@@ -290,7 +289,6 @@ namespace XMLSigner
                 {
                     certificates = x509Store.Certificates.Find(X509FindType.FindByIssuerName, string.Empty, false);
                 }
-                result = certificates;
             }
             catch
             {
@@ -300,7 +298,7 @@ namespace XMLSigner
             {
                 x509Store.Close();
             }
-            return result;
+            return certificates;
         }
 
         private void InitializeComponent()
@@ -309,25 +307,25 @@ namespace XMLSigner
             this.radioButtonPFXCertificate = new RadioButton();
             this.radioButtonWindowsCertificateStore = new RadioButton();
             this.groupBoxPFXCertificate = new GroupBox();
-            this.PFXFilePassword = new Label();
+            this.labelPFXFilePassword = new Label();
             this.buttonSelectPFXCertificate = new Button();
             this.textBoxPFXPassword = new TextBox();
             this.textBoxPFXFile = new TextBox();
-            this.buttonShowSigninigCertificatePFX = new Button();
+            this.buttonShowSigningCertificatePFX = new Button();
             this.groupBoxWindowsCertificateStore = new GroupBox();
             this.comboBoxCertificateStore = new ComboBox();
-            this.label1 = new Label();
+            this.labelCertificateStore = new Label();
             this.checkBoxShowExpiredCertificates = new CheckBox();
             this.comboBoxCertificates = new ComboBox();
-            this.buttonShowSigninigCertificateStore = new Button();
+            this.buttonShowSigningCertificateStore = new Button();
             this.buttonCancel = new Button();
             this.buttonOK = new Button();
             this.buttonCreateCertificate = new Button();
-            this.groupBox1 = new GroupBox();
+            this.groupBoxCertificateInformation = new GroupBox();
             this.labelCertificateInformation = new Label();
             this.groupBoxPFXCertificate.SuspendLayout();
             this.groupBoxWindowsCertificateStore.SuspendLayout();
-            this.groupBox1.SuspendLayout();
+            this.groupBoxCertificateInformation.SuspendLayout();
             base.SuspendLayout();
             this.labelSelectTheDigitalCertificate.AutoSize = true;
             this.labelSelectTheDigitalCertificate.Location = new Point(10, 14);
@@ -355,11 +353,11 @@ namespace XMLSigner
             this.radioButtonWindowsCertificateStore.Text = "Windows Certificate Store";
             this.radioButtonWindowsCertificateStore.UseVisualStyleBackColor = true;
             this.radioButtonWindowsCertificateStore.CheckedChanged += new EventHandler(this.radioButtonSelectCertificateLocation_CheckedChanged);
-            this.groupBoxPFXCertificate.Controls.Add(this.PFXFilePassword);
+            this.groupBoxPFXCertificate.Controls.Add(this.labelPFXFilePassword);
             this.groupBoxPFXCertificate.Controls.Add(this.buttonSelectPFXCertificate);
             this.groupBoxPFXCertificate.Controls.Add(this.textBoxPFXPassword);
             this.groupBoxPFXCertificate.Controls.Add(this.textBoxPFXFile);
-            this.groupBoxPFXCertificate.Controls.Add(this.buttonShowSigninigCertificatePFX);
+            this.groupBoxPFXCertificate.Controls.Add(this.buttonShowSigningCertificatePFX);
             this.groupBoxPFXCertificate.Enabled = false;
             this.groupBoxPFXCertificate.Location = new Point(14, 0xba);
             this.groupBoxPFXCertificate.Name = "groupBoxPFXCertificate";
@@ -367,12 +365,12 @@ namespace XMLSigner
             this.groupBoxPFXCertificate.TabIndex = 4;
             this.groupBoxPFXCertificate.TabStop = false;
             this.groupBoxPFXCertificate.Text = "PFX Certificate File";
-            this.PFXFilePassword.AutoSize = true;
-            this.PFXFilePassword.Location = new Point(8, 0x38);
-            this.PFXFilePassword.Name = "PFXFilePassword";
-            this.PFXFilePassword.Size = new Size(0x5e, 13);
-            this.PFXFilePassword.TabIndex = 2;
-            this.PFXFilePassword.Text = "PFX file password:";
+            this.labelPFXFilePassword.AutoSize = true;
+            this.labelPFXFilePassword.Location = new Point(8, 0x38);
+            this.labelPFXFilePassword.Name = "labelPFXFilePassword";
+            this.labelPFXFilePassword.Size = new Size(0x5e, 13);
+            this.labelPFXFilePassword.TabIndex = 2;
+            this.labelPFXFilePassword.Text = "PFX file password:";
             this.buttonSelectPFXCertificate.Location = new Point(8, 0x16);
             this.buttonSelectPFXCertificate.Name = "buttonSelectPFXCertificate";
             this.buttonSelectPFXCertificate.Size = new Size(0x20, 20);
@@ -393,19 +391,19 @@ namespace XMLSigner
             this.textBoxPFXFile.Size = new Size(0x147, 20);
             this.textBoxPFXFile.TabIndex = 1;
             this.textBoxPFXFile.TextChanged += new EventHandler(this.textBoxPFXFile_TextChanged);
-            this.buttonShowSigninigCertificatePFX.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.buttonShowSigninigCertificatePFX.Location = new Point(0x134, 0x33);
-            this.buttonShowSigninigCertificatePFX.Name = "buttonShowSigninigCertificatePFX";
-            this.buttonShowSigninigCertificatePFX.Size = new Size(0x41, 0x17);
-            this.buttonShowSigninigCertificatePFX.TabIndex = 4;
-            this.buttonShowSigninigCertificatePFX.Text = "Show";
-            this.buttonShowSigninigCertificatePFX.UseVisualStyleBackColor = true;
-            this.buttonShowSigninigCertificatePFX.Click += new EventHandler(this.buttonShowSigninigCertificate_Click);
+            this.buttonShowSigningCertificatePFX.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.buttonShowSigningCertificatePFX.Location = new Point(0x134, 0x33);
+            this.buttonShowSigningCertificatePFX.Name = "buttonShowSigningCertificatePFX";
+            this.buttonShowSigningCertificatePFX.Size = new Size(0x41, 0x17);
+            this.buttonShowSigningCertificatePFX.TabIndex = 4;
+            this.buttonShowSigningCertificatePFX.Text = "Show";
+            this.buttonShowSigningCertificatePFX.UseVisualStyleBackColor = true;
+            this.buttonShowSigningCertificatePFX.Click += new EventHandler(this.buttonShowSigningCertificate_Click);
             this.groupBoxWindowsCertificateStore.Controls.Add(this.comboBoxCertificateStore);
-            this.groupBoxWindowsCertificateStore.Controls.Add(this.label1);
+            this.groupBoxWindowsCertificateStore.Controls.Add(this.labelCertificateStore);
             this.groupBoxWindowsCertificateStore.Controls.Add(this.checkBoxShowExpiredCertificates);
             this.groupBoxWindowsCertificateStore.Controls.Add(this.comboBoxCertificates);
-            this.groupBoxWindowsCertificateStore.Controls.Add(this.buttonShowSigninigCertificateStore);
+            this.groupBoxWindowsCertificateStore.Controls.Add(this.buttonShowSigningCertificateStore);
             this.groupBoxWindowsCertificateStore.Location = new Point(13, 0x40);
             this.groupBoxWindowsCertificateStore.Name = "groupBoxWindowsCertificateStore";
             this.groupBoxWindowsCertificateStore.Size = new Size(0x17b, 0x59);
@@ -420,12 +418,12 @@ namespace XMLSigner
             this.comboBoxCertificateStore.Size = new Size(0x5e, 0x15);
             this.comboBoxCertificateStore.TabIndex = 1;
             this.comboBoxCertificateStore.SelectedIndexChanged += new EventHandler(this.comboBoxCertificateStore_SelectedIndexChanged);
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(9, 0x1d);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(0x55, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Certificate Store:";
+            this.labelCertificateStore.AutoSize = true;
+            this.labelCertificateStore.Location = new Point(9, 0x1d);
+            this.labelCertificateStore.Name = "labelCertificateStore";
+            this.labelCertificateStore.Size = new Size(0x55, 13);
+            this.labelCertificateStore.TabIndex = 0;
+            this.labelCertificateStore.Text = "Certificate Store:";
             this.checkBoxShowExpiredCertificates.AutoSize = true;
             this.checkBoxShowExpiredCertificates.Location = new Point(0xd0, 0x1d);
             this.checkBoxShowExpiredCertificates.Name = "checkBoxShowExpiredCertificates";
@@ -441,14 +439,14 @@ namespace XMLSigner
             this.comboBoxCertificates.Size = new Size(0x125, 0x15);
             this.comboBoxCertificates.TabIndex = 3;
             this.comboBoxCertificates.SelectedIndexChanged += new EventHandler(this.comboBoxCertificates_SelectedIndexChanged);
-            this.buttonShowSigninigCertificateStore.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.buttonShowSigninigCertificateStore.Location = new Point(0x134, 0x36);
-            this.buttonShowSigninigCertificateStore.Name = "buttonShowSigninigCertificateStore";
-            this.buttonShowSigninigCertificateStore.Size = new Size(0x41, 0x17);
-            this.buttonShowSigninigCertificateStore.TabIndex = 4;
-            this.buttonShowSigninigCertificateStore.Text = "Show";
-            this.buttonShowSigninigCertificateStore.UseVisualStyleBackColor = true;
-            this.buttonShowSigninigCertificateStore.Click += new EventHandler(this.buttonShowSigninigCertificate_Click);
+            this.buttonShowSigningCertificateStore.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.buttonShowSigningCertificateStore.Location = new Point(0x134, 0x36);
+            this.buttonShowSigningCertificateStore.Name = "buttonShowSigningCertificateStore";
+            this.buttonShowSigningCertificateStore.Size = new Size(0x41, 0x17);
+            this.buttonShowSigningCertificateStore.TabIndex = 4;
+            this.buttonShowSigningCertificateStore.Text = "Show";
+            this.buttonShowSigningCertificateStore.UseVisualStyleBackColor = true;
+            this.buttonShowSigningCertificateStore.Click += new EventHandler(this.buttonShowSigningCertificate_Click);
             this.buttonCancel.DialogResult = DialogResult.Cancel;
             this.buttonCancel.Location = new Point(0x133, 0x16c);
             this.buttonCancel.Name = "buttonCancel";
@@ -470,13 +468,13 @@ namespace XMLSigner
             this.buttonCreateCertificate.Text = "Create a self-signed Certificate...";
             this.buttonCreateCertificate.UseVisualStyleBackColor = true;
             this.buttonCreateCertificate.Click += new EventHandler(this.buttonCreateCertificate_Click);
-            this.groupBox1.Controls.Add(this.labelCertificateInformation);
-            this.groupBox1.Location = new Point(15, 0x117);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0x17a, 0x4a);
-            this.groupBox1.TabIndex = 5;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Certificate Information";
+            this.groupBoxCertificateInformation.Controls.Add(this.labelCertificateInformation);
+            this.groupBoxCertificateInformation.Location = new Point(15, 0x117);
+            this.groupBoxCertificateInformation.Name = "groupBoxCertificateInformation";
+            this.groupBoxCertificateInformation.Size = new Size(0x17a, 0x4a);
+            this.groupBoxCertificateInformation.TabIndex = 5;
+            this.groupBoxCertificateInformation.TabStop = false;
+            this.groupBoxCertificateInformation.Text = "Certificate Information";
             this.labelCertificateInformation.Location = new Point(8, 0x11);
             this.labelCertificateInformation.Name = "labelCertificateInformation";
             this.labelCertificateInformation.Size = new Size(0x167, 0x30);
@@ -486,7 +484,7 @@ namespace XMLSigner
             base.AutoScaleMode = AutoScaleMode.Font;
             base.CancelButton = this.buttonCancel;
             base.ClientSize = new Size(0x192, 0x18b);
-            base.Controls.Add(this.groupBox1);
+            base.Controls.Add(this.groupBoxCertificateInformation);
             base.Controls.Add(this.buttonCreateCertificate);
             base.Controls.Add(this.buttonOK);
             base.Controls.Add(this.buttonCancel);
@@ -507,7 +505,7 @@ namespace XMLSigner
             this.groupBoxPFXCertificate.PerformLayout();
             this.groupBoxWindowsCertificateStore.ResumeLayout(false);
             this.groupBoxWindowsCertificateStore.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
+            this.groupBoxCertificateInformation.ResumeLayout(false);
             base.ResumeLayout(false);
             base.PerformLayout();
         }
