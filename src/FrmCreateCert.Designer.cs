@@ -23,7 +23,7 @@ namespace XMLSigner
             this.textBoxT = new System.Windows.Forms.TextBox();
             this.comboBoxHashAlgorithm = new System.Windows.Forms.ComboBox();
             this.comboBoxRSAKey = new System.Windows.Forms.ComboBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.labelSignatureAlgorithm = new System.Windows.Forms.Label();
             this.labelRSABits = new System.Windows.Forms.Label();
             this.labelRSAKeyLength = new System.Windows.Forms.Label();
             this.labelValidityPeriod = new System.Windows.Forms.Label();
@@ -40,7 +40,7 @@ namespace XMLSigner
             this.textBoxO = new System.Windows.Forms.TextBox();
             this.radioButtonPFXFile = new System.Windows.Forms.RadioButton();
             this.radioButtonMicrosoftStore = new System.Windows.Forms.RadioButton();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelSaveLocation = new System.Windows.Forms.Label();
             this.groupBoxCertificateSubject.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -71,7 +71,7 @@ namespace XMLSigner
             this.groupBoxCertificateSubject.Controls.Add(this.textBoxT);
             this.groupBoxCertificateSubject.Controls.Add(this.comboBoxHashAlgorithm);
             this.groupBoxCertificateSubject.Controls.Add(this.comboBoxRSAKey);
-            this.groupBoxCertificateSubject.Controls.Add(this.label2);
+            this.groupBoxCertificateSubject.Controls.Add(this.labelSignatureAlgorithm);
             this.groupBoxCertificateSubject.Controls.Add(this.labelRSABits);
             this.groupBoxCertificateSubject.Controls.Add(this.labelRSAKeyLength);
             this.groupBoxCertificateSubject.Controls.Add(this.labelValidityPeriod);
@@ -147,14 +147,14 @@ namespace XMLSigner
             this.comboBoxRSAKey.Size = new System.Drawing.Size(81, 21);
             this.comboBoxRSAKey.TabIndex = 7;
             // 
-            // label2
+            // labelSignatureAlgorithm
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(45, 205);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(101, 13);
-            this.label2.TabIndex = 43;
-            this.label2.Text = "Signature Algorithm:";
+            this.labelSignatureAlgorithm.AutoSize = true;
+            this.labelSignatureAlgorithm.Location = new System.Drawing.Point(45, 205);
+            this.labelSignatureAlgorithm.Name = "labelSignatureAlgorithm";
+            this.labelSignatureAlgorithm.Size = new System.Drawing.Size(101, 13);
+            this.labelSignatureAlgorithm.TabIndex = 43;
+            this.labelSignatureAlgorithm.Text = "Signature Algorithm:";
             // 
             // labelRSABits
             // 
@@ -303,14 +303,14 @@ namespace XMLSigner
             this.radioButtonMicrosoftStore.Text = "On Microsoft Certificate Store";
             this.radioButtonMicrosoftStore.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // labelSaveLocation
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(9, 23);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(308, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Where would you like to save your self-signed digital certificate?";
+            this.labelSaveLocation.AutoSize = true;
+            this.labelSaveLocation.Location = new System.Drawing.Point(9, 23);
+            this.labelSaveLocation.Name = "labelSaveLocation";
+            this.labelSaveLocation.Size = new System.Drawing.Size(308, 13);
+            this.labelSaveLocation.TabIndex = 0;
+            this.labelSaveLocation.Text = "Where would you like to save your self-signed digital certificate?";
             // 
             // FrmCreateCert
             // 
@@ -318,7 +318,7 @@ namespace XMLSigner
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(429, 420);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelSaveLocation);
             this.Controls.Add(this.radioButtonMicrosoftStore);
             this.Controls.Add(this.groupBoxCertificateSubject);
             this.Controls.Add(this.radioButtonPFXFile);
@@ -360,9 +360,9 @@ namespace XMLSigner
         private System.Windows.Forms.ComboBox comboBoxValidity;
         private System.Windows.Forms.RadioButton radioButtonPFXFile;
         private System.Windows.Forms.RadioButton radioButtonMicrosoftStore;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label labelSaveLocation;
         private System.Windows.Forms.CheckBox checkBoxSetAsCurrentDigitalCertificate;
         private System.Windows.Forms.ComboBox comboBoxHashAlgorithm;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label labelSignatureAlgorithm;
     }
 }

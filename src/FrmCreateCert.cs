@@ -9,7 +9,7 @@ namespace XMLSigner
 {
     public partial class FrmCreateCert : Form
     {
-        X509CertificateGenerator cert;
+        X509CertificateGenerator certificateGenerator;
 
         private void setInitialValues()
         {
@@ -33,59 +33,59 @@ namespace XMLSigner
                     throw new Exception("Issued to (CN=) field is mandatory!");
 
                 if (!String.IsNullOrEmpty(textBoxC.Text.Trim()))
-                    cert.AddToSubject(SubjectType.C, this.textBoxC.Text);
+                    certificateGenerator.AddToSubject(SubjectType.C, this.textBoxC.Text);
 
                 if (!String.IsNullOrEmpty(textBoxE.Text.Trim()))
-                    cert.AddToSubject(SubjectType.E_MailAddress, this.textBoxE.Text);
+                    certificateGenerator.AddToSubject(SubjectType.E_MailAddress, this.textBoxE.Text);
 
                 if (!String.IsNullOrEmpty(textBoxT.Text.Trim()))
-                    cert.AddToSubject(SubjectType.Title, this.textBoxT.Text);
+                    certificateGenerator.AddToSubject(SubjectType.Title, this.textBoxT.Text);
 
                 if (!String.IsNullOrEmpty(textBoxOU.Text.Trim()))
-                    cert.AddToSubject(SubjectType.OU, this.textBoxOU.Text);
+                    certificateGenerator.AddToSubject(SubjectType.OU, this.textBoxOU.Text);
 
                 if (!String.IsNullOrEmpty(textBoxO.Text.Trim()))
-                    cert.AddToSubject(SubjectType.O, this.textBoxO.Text);
+                    certificateGenerator.AddToSubject(SubjectType.O, this.textBoxO.Text);
 
                 if (!String.IsNullOrEmpty(textBoxCN.Text.Trim()))
-                    cert.AddToSubject(SubjectType.CN, this.textBoxCN.Text);
+                    certificateGenerator.AddToSubject(SubjectType.CN, this.textBoxCN.Text);
 
                 // Matches the exact item strings from the designer. Renaming an item leaves
                 // KeySize or SignatureAlgorithm unassigned.
                 if (this.comboBoxRSAKey.Text == "1024")
-                    cert.KeySize = KeySize.RSA_1024_Bits;
+                    certificateGenerator.KeySize = KeySize.RSA_1024_Bits;
 
                 if (this.comboBoxRSAKey.Text == "2048")
-                    cert.KeySize = KeySize.RSA_2048_Bits;
+                    certificateGenerator.KeySize = KeySize.RSA_2048_Bits;
 
                 if (this.comboBoxHashAlgorithm.Text == "SHA1WithRSA")
-                    cert.SignatureAlgorithm = SignatureAlgorithm.SHA1RSA;
+                    certificateGenerator.SignatureAlgorithm = SignatureAlgorithm.SHA1RSA;
 
                 if (this.comboBoxHashAlgorithm.Text == "SHA256WithRSA")
-                    cert.SignatureAlgorithm = SignatureAlgorithm.SHA256RSA;
+                    certificateGenerator.SignatureAlgorithm = SignatureAlgorithm.SHA256RSA;
 
                 if (this.comboBoxHashAlgorithm.Text == "SHA512WithRSA")
-                    cert.SignatureAlgorithm = SignatureAlgorithm.SHA512RSA;
+                    certificateGenerator.SignatureAlgorithm = SignatureAlgorithm.SHA512RSA;
 
                 // Starting one day back makes the certificate valid as soon as it is created. For
                 // example, "5 Years" picked now gives ValidTo five years after yesterday, one day
                 // short of five years from now.
-                cert.ValidFrom = DateTime.Now.AddDays(-1);
+                certificateGenerator.ValidFrom = DateTime.Now.AddDays(-1);
 
                 // Indexes follow the designer item order "3 Years", "5 Years", "10 Years".
                 // Reordering the items changes the period, and no match leaves ValidTo unassigned.
                 if (this.comboBoxValidity.SelectedIndex == 0)
-                    cert.ValidTo = cert.ValidFrom.AddYears(3);
+                    certificateGenerator.ValidTo = certificateGenerator.ValidFrom.AddYears(3);
 
                 if (this.comboBoxValidity.SelectedIndex == 1)
-                    cert.ValidTo = cert.ValidFrom.AddYears(5);
+                    certificateGenerator.ValidTo = certificateGenerator.ValidFrom.AddYears(5);
 
                 if (this.comboBoxValidity.SelectedIndex == 2)
-                    cert.ValidTo = cert.ValidFrom.AddYears(10);
+                    certificateGenerator.ValidTo = certificateGenerator.ValidFrom.AddYears(10);
 
-                cert.Extensions.AddKeyUsage(CertificateKeyUsage.DigitalSignature);
-                cert.Extensions.AddKeyUsage(CertificateKeyUsage.DataEncipherment);
-                cert.Extensions.AddKeyUsage(CertificateKeyUsage.KeyAgreement);
+                certificateGenerator.Extensions.AddKeyUsage(CertificateKeyUsage.DigitalSignature);
+                certificateGenerator.Extensions.AddKeyUsage(CertificateKeyUsage.DataEncipherment);
+                certificateGenerator.Extensions.AddKeyUsage(CertificateKeyUsage.KeyAgreement);
             }
             catch
             {
@@ -131,7 +131,7 @@ namespace XMLSigner
 
             store.Open(OpenFlags.ReadWrite);
 
-            X509Certificate2 cert = new X509Certificate2();
+            X509Certificate2 cert;
             try
             {
                 if (!isRoot)
@@ -172,7 +172,7 @@ namespace XMLSigner
                     throw new Exception("Operation aborted.");
 
                 byte[] pfx =
-                    cert.GenerateCertificate(password, false);
+                    certificateGenerator.GenerateCertificate(password, false);
 
                 File.WriteAllBytes(sfd.FileName, pfx);
 
@@ -213,7 +213,7 @@ namespace XMLSigner
                 // This password only protects the transient PFX bytes. The same value must reach
                 // InstallCertificate and the thumbprint read below, or loading fails.
                 byte[] pfx =
-                    cert.GenerateCertificate(password, false);
+                    certificateGenerator.GenerateCertificate(password, false);
 
                 InstallCertificate(pfx, password, false);
 
@@ -267,7 +267,7 @@ namespace XMLSigner
                 Application.DoEvents();
                 // A new generator is created on every attempt, so subject entries and key usages
                 // from a failed attempt are not carried over.
-                cert = new X509CertificateGenerator(Helper.doNotsignSignedFiles);
+                certificateGenerator = new X509CertificateGenerator(Helper.doNotsignSignedFiles);
                 GetCertificateTemplate();
                 if (this.radioButtonPFXFile.Checked)
                     GeneratePFX();

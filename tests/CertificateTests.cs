@@ -93,9 +93,9 @@ namespace XMLSigner.Tests
                 TestFiles.Field<TextBox>(form, "textBoxC").Text = "US";
                 TestFiles.Field<ComboBox>(form, "comboBoxHashAlgorithm").SelectedIndex = 2;
                 TestFiles.Field<ComboBox>(form, "comboBoxValidity").SelectedIndex = 1;
-                typeof(FrmCreateCert).GetField("cert", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new X509CertificateGenerator(Helper.doNotsignSignedFiles));
+                typeof(FrmCreateCert).GetField("certificateGenerator", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new X509CertificateGenerator(Helper.doNotsignSignedFiles));
                 TestFiles.Invoke(form, "GetCertificateTemplate");
-                X509CertificateGenerator generator = TestFiles.Field<X509CertificateGenerator>(form, "cert");
+                X509CertificateGenerator generator = TestFiles.Field<X509CertificateGenerator>(form, "certificateGenerator");
 
                 X509Certificate2 certificate = new X509Certificate2(generator.GenerateCertificate("pfx password", false), "pfx password");
 
